@@ -78,6 +78,7 @@ public class DropingTime : MonoBehaviour
         if (this.gameObject.name == "DropPoint" && SittingPlan.Parked)
 
         {   
+            SittingPlan.Parked = false;
             pointer.gameObject.SetActive(false);
             RCCCanvas.GetComponent<Animator>().SetBool("Canvas", false);
             StartCoroutine(Wait());

@@ -42,7 +42,8 @@ public class GamePlayController : MonoBehaviour
         loading = GameObject.Find("Loading");
         loading.gameObject.SetActive(false);
 
-        accidentDetection = false;
+        AccidentDectection.accidentDetection = false;
+        FailedController.collisionDetected = false;
         pasueW = GameObject.Find("PauseW");
         clearW = GameObject.Find("ClearW");
         failedW = GameObject.Find("FailW");
@@ -102,13 +103,12 @@ public class GamePlayController : MonoBehaviour
                 RCC.GetComponent<Animator>().SetBool("Canvas", false);
 
                 // Clearing the furthest unlocked level saves CurrentLevel one higher, and
-                // levelCounter then rises again. Clearing level 2 with CurrentLevel 2 saves 3 and
-                // leaves levelCounter at 4.
+                // levelCounter then moves to the next level. Clearing level 2 with CurrentLevel 2
+                // saves 3 and leaves levelCounter at 3.
                 if (LevelController.levelCounter == PlayerPrefs.GetInt("CurrentLevel"))
                 {
                     print("Next");
-                    LevelController.levelCounter++;
-                    PlayerPrefs.SetInt("CurrentLevel", LevelController.levelCounter);
+                    PlayerPrefs.SetInt("CurrentLevel", LevelController.levelCounter + 1);
                 }
                 LevelController.levelCounter++;
                 gameCounter++;
