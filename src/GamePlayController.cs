@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class GamePlayController : MonoBehaviour
 {
-    GameObject pasueW;
+    GameObject pauseW;
     GameObject clearW;
     GameObject failedW;
     public static bool clearBool = false;
@@ -44,10 +44,10 @@ public class GamePlayController : MonoBehaviour
 
         AccidentDectection.accidentDetection = false;
         FailedController.collisionDetected = false;
-        pasueW = GameObject.Find("PauseW");
+        pauseW = GameObject.Find("PauseW");
         clearW = GameObject.Find("ClearW");
         failedW = GameObject.Find("FailW");
-        pasueW.gameObject.SetActive(false);
+        pauseW.gameObject.SetActive(false);
         clearW.gameObject.SetActive(false);
         failedW.gameObject.SetActive(false);
 
@@ -123,9 +123,9 @@ public class GamePlayController : MonoBehaviour
         chinaBus.GetComponent<Rigidbody>().isKinematic = true;
         if (!clearBool && !FailedController.collisionDetected && !AccidentDectection.accidentDetection)
         {
-            pasueW.gameObject.SetActive(true);
+            pauseW.gameObject.SetActive(true);
             RCC.GetComponent<Animator>().SetBool("Canvas", false);
-            pasueW.GetComponent<Animator>().SetBool("Status", true);
+            pauseW.GetComponent<Animator>().SetBool("Status", true);
         }
 
     }
@@ -133,7 +133,7 @@ public class GamePlayController : MonoBehaviour
     {
         chinaBus.GetComponent<Rigidbody>().isKinematic = false;
         StartCoroutine(wait());
-        pasueW.GetComponent<Animator>().SetBool("Status", false);
+        pauseW.GetComponent<Animator>().SetBool("Status", false);
     }
     public void Replay()
     {
