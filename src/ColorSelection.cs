@@ -17,7 +17,7 @@ public class ColorSelection : MonoBehaviour
 
     public void Next()
     {
-        SceneManager.LoadScene((SceneManager.GetActiveScene().buildIndex + 1));
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
         
     }
     public void SelectColor(int color)
@@ -27,7 +27,7 @@ public class ColorSelection : MonoBehaviour
     public void Back()
     {
         AdsManager.Instance.QuitorBackPress();
-        SceneManager.LoadScene((SceneManager.GetActiveScene().buildIndex - 1));
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex - 1);
 
     }
 }

@@ -138,7 +138,7 @@ public class GamePlayController : MonoBehaviour
     public void Replay()
     {
         failedW.GetComponent<Animator>().SetBool("Status", false);
-        SceneManager.LoadScene((SceneManager.GetActiveScene().buildIndex));
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
     public void Next()
     {
